@@ -1,0 +1,84 @@
+using System;
+using System.Reflection;
+using System.Text;
+using System.Runtime.CompilerServices;
+
+internal sealed class BoxedValue : ValueBase
+{
+    private object value;
+
+    public BoxedValue(object value)
+    {
+        if (value != null && !(value is ValueType))
+            throw new ArgumentException();
+        this.value = value;
+    }
+
+    public object GetValue()
+    {
+        return this.value;
+    }
+
+    public void SetValue(object value)
+    {
+        if (value != null && !(value is ValueType))
+            throw new ArgumentException();
+        this.value = value;
+    }
+
+    [SpecialName]
+    public override object GetObject()
+    {
+        return this.GetValue();
+    }
+
+    [SpecialName]
+    public override void Assign(object A_1)
+    {
+        this.SetValue(A_1);
+    }
+
+    [SpecialName]
+    public override ValueKind GetKind()
+    {
+        return ValueKind.ValueType;
+    }
+
+    public override ValueBase Combine(ValueBase A_1)
+    {
+        this.SetTag(A_1.GetTag());
+        switch (A_1.GetKind())
+        {
+            case ValueKind.ValueType:
+                if (this.GetValue() != null)
+                {
+                    object obj = ((BoxedValue)A_1).GetValue();
+                    Type type = this.GetValue().GetType();
+                    if (obj != null && !type.IsPrimitive && !type.IsEnum && type.IsAssignableFrom(obj.GetType()))
+                    {
+                        foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy | BindingFlags.GetField | BindingFlags.SetField))
+                            field.SetValue(this.GetValue(), field.GetValue(obj));
+                        break;
+                    }
+                    this.SetValue(obj);
+                    break;
+                }
+                this.SetValue(((BoxedValue)A_1).GetValue());
+                break;
+            case ValueKind.String:
+                this.SetValue(((StringValue2)A_1).GetString());
+                break;
+            default:
+                this.SetValue(A_1.GetObject());
+                break;
+        }
+        return (ValueBase)this;
+    }
+
+    public override ValueBase Clone()
+    {
+        BoxedValue boxedValue = new BoxedValue(this.value);
+        boxedValue.SetTag(this.GetTag());
+        return (ValueBase)boxedValue;
+    }
+}

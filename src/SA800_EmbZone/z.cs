@@ -1,0 +1,7 @@
+using System;
+
+internal static class ProgramEntry
+{
+  [STAThread]
+  private static void Start() { Program.Main(); }
+}
