@@ -1,6 +1,6 @@
 using System.IO;
 
-public static class HostBridge
+public static partial class HostBridge
 {
     public static string defaultText;
 

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
 
-public sealed class SettingsForm2 : Form
+public sealed partial class SettingsForm2 : Form
 {
     string _text;
     List<Record> _records;

@@ -304,7 +304,7 @@ public sealed partial class MainForm : Form
     ResourceProvider.GetEngine().Execute(ResourceProvider.GetResourceStream(), "T,!?HNK'![", arguments);
   }
 
-  private struct ResourceStrings
+  private partial struct ResourceStrings
   {
     public static string ErrorPrefix;
 
@@ -314,17 +314,17 @@ public sealed partial class MainForm : Form
     }
   }
 
-  private sealed class WorkerMessageEventArgs : EventArgs
+  private sealed partial class WorkerMessageEventArgs : EventArgs
   {
     private string message;
-    private ItemInfo item;
+    private WorkItemInfo item;
 
-    public WorkerMessageEventArgs(string message, ItemInfo item)
+    public WorkerMessageEventArgs(string message, WorkItemInfo item)
     {
       this.Initialize(message, item);
     }
 
-    private void Initialize(string message, ItemInfo item)
+    private void Initialize(string message, WorkItemInfo item)
     {
       object[] arguments = new object[3];
       arguments[0] = (object) this;

@@ -35,7 +35,7 @@ internal sealed class NativeUIntValue : ValueBase
         this.SetValue((UIntPtr) (ulong) ((DoubleValue) valueSource).GetValue());
         break;
       case ValueKind.Float:
-        this.SetValue((UIntPtr) (ulong) ((FloatValue2) valueSource).GetValue());
+        this.SetValue((UIntPtr) (ulong) ((FloatValue) valueSource).GetValue());
         break;
       case ValueKind.Byte:
         this.SetValue((UIntPtr) (uint) ((ByteValue) valueSource).GetByte());

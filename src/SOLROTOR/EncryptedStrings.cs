@@ -1,6 +1,6 @@
 using System.IO;
 
-internal sealed class EncryptedStrings
+internal sealed partial class EncryptedStrings
 {
     public static string[][] lookupTable;
 

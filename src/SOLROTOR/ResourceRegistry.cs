@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 
-internal static class ResourceRegistry
+internal static partial class ResourceRegistry
 {
     private static List<ResourceEntry> entries;
 

@@ -14,7 +14,7 @@ internal sealed class ShortValueBox : ValueBase
         value = newValue;
     }
 
-    public override object GetBoxed()
+    public override object GetBoxedValue()
     {
         return Value();
     }
@@ -63,19 +63,19 @@ internal sealed class ShortValueBox : ValueBase
     {
         ShortValueBox copy = new ShortValueBox();
         copy.Value(value);
-        copy.Tag(Tag());
+        copy.SetTag(GetTag());
         return copy;
     }
 
-    public override ValueKind GetKind()
+    public override ValueKind GetValueKind()
     {
         return ValueKind.Short;
     }
 
     public override ValueBase Combine(ValueBase other)
     {
-        Tag(other.Tag());
-        switch (other.GetKind())
+        SetTag(other.GetTag());
+        switch (other.GetValueKind())
         {
             case ValueKind.Bool:
                 Value((short)Convert.ToByte(((BoolValue)other).GetValue()));

@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using ScanSupport;
+using System.Collections;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Text;
 using System.Runtime.CompilerServices;
@@ -145,12 +147,12 @@ internal static partial class EmbeddedStrings
                 int step = -348059826 + key1 - key2;
                 ScanContext context = new ScanContext(348059941 - key1 | key2);
                 context.Seed = mixed;
-                Cursor<int> cursor = ((IIterable<int>) context).GetCursor();
+                IEnumerator<int> cursor = ((IEnumerable<int>) context).GetEnumerator();
                 try
                 {
-                    while (((IValueSource) cursor).IsReady())
+                    while (((IEnumerator) cursor).MoveNext())
                     {
-                        int value = cursor.GetCurrent();
+                        int value = cursor.Current;
                         mixed ^= value - step;
                         step -= 3 + mixed >> 8;
                     }

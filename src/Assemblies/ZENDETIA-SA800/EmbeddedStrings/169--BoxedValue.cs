@@ -27,7 +27,7 @@ internal sealed class BoxedValue : ValueBase
     }
 
     [SpecialName]
-    public override object GetObject()
+    public override object GetBoxedValue()
     {
         return this.GetValue();
     }
@@ -39,7 +39,7 @@ internal sealed class BoxedValue : ValueBase
     }
 
     [SpecialName]
-    public override ValueKind GetKind()
+    public override ValueKind GetValueKind()
     {
         return ValueKind.ValueType;
     }
@@ -47,7 +47,7 @@ internal sealed class BoxedValue : ValueBase
     public override ValueBase Combine(ValueBase A_1)
     {
         this.SetTag(A_1.GetTag());
-        switch (A_1.GetKind())
+        switch (A_1.GetValueKind())
         {
             case ValueKind.ValueType:
                 if (this.GetValue() != null)
@@ -65,11 +65,11 @@ internal sealed class BoxedValue : ValueBase
                 }
                 this.SetValue(((BoxedValue)A_1).GetValue());
                 break;
-            case ValueKind.String:
-                this.SetValue(((StringValue2)A_1).GetString());
+            case ValueKind.String2:
+                this.SetValue(((StringValue2)A_1).GetValue());
                 break;
             default:
-                this.SetValue(A_1.GetObject());
+                this.SetValue(A_1.GetBoxedValue());
                 break;
         }
         return (ValueBase)this;

@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace JALBETIX.Windows.Forms
+{
+    public class ExNumericUpDown : NumericUpDown
+    {
+    }
+}

@@ -1,0 +1,6 @@
+internal enum WorkResult
+{
+  Done,
+  Failed,
+  Cancelled
+}

@@ -1,0 +1,9 @@
+internal enum RecordKind
+{
+    IntPair
+}
+
+internal abstract class Provider
+{
+    public abstract RecordKind Create();
+}
