@@ -1,7 +1,9 @@
 // Stand-in for the BFDX protocol v1 invoker and the SA800 radio (a device): each port name has one
-// radio whose block memory lasts for the life of the process. See README.
+// radio whose block memory lasts for the life of the process, and each answer takes the line's time.
+// See README.
 using System;
 using System.Collections.Generic;
+using System.Threading;
 
 namespace BFDX.IO.Ports.Protocol_v1
 {
@@ -13,11 +15,19 @@ namespace BFDX.IO.Ports.Protocol_v1
         {
             if (!port.IsOpen)
                 throw new InvalidOperationException("The port " + port.PortName + " is closed.");
+            string answer = Answer(port.PortName, payload);
+            // Like a serial line: the payload and its answer at 10 bits a character.
+            Thread.Sleep((payload.Length + answer.Length) * 10 * 1000 / port.BaudRate);
+            return answer;
+        }
+
+        private static string Answer(string portName, string payload)
+        {
             lock (radios)
             {
                 Dictionary<int, string> memory;
-                if (!radios.TryGetValue(port.PortName, out memory))
-                    radios[port.PortName] = memory = new Dictionary<int, string>();
+                if (!radios.TryGetValue(portName, out memory))
+                    radios[portName] = memory = new Dictionary<int, string>();
                 string[] parts = payload.Split(' ');
                 int index = 0;
                 if (parts.Length > 1 && !int.TryParse(parts[1], out index))

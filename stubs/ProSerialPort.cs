@@ -1,5 +1,5 @@
-// Stand-in for the BFDX port library's serial port (a device): it opens and closes by name only;
-// PayloadInvoker answers for the SA800 radio behind it. See README.
+// Stand-in for the BFDX port library's serial port (a device): it opens and closes by name and keeps
+// its baud rate; PayloadInvoker answers for the SA800 radio behind it. See README.
 using System;
 using System.IO.Ports;
 
@@ -10,9 +10,12 @@ namespace BFDX.IO.Ports.Protocol_v1
         public ProSerialPort(string portName, int baudRate, Parity parity, int dataBits, StopBits stopBits, Handshake handshake)
         {
             PortName = portName;
+            BaudRate = baudRate;
         }
 
         public string PortName { get; }
+
+        public int BaudRate { get; }
 
         public int ReadTimeout { get; set; }
 
