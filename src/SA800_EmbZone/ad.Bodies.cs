@@ -256,7 +256,10 @@ public sealed partial class MainForm
   private void DisposeBody(bool disposing)
   {
     if (disposing && this.components != null)
+    {
+      this.notifyIcon.Visible = false;
       this.components.Dispose();
+    }
     base.Dispose(disposing);
   }
 
