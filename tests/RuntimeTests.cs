@@ -45,6 +45,7 @@ public class RuntimeTests
         Assert.True(handle == new IdHandle(7, new Scope()));
         Assert.True(handle != new IdHandle(8, handle.GetOwner()));
         Assert.False(handle.Equals("7"));
+        Assert.True(handle != null && null != handle && (IdHandle) null == null);
         Assert.Equal(new IdHandle(7, null).GetHashCode(), handle.GetHashCode());
     }
 

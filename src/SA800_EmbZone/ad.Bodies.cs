@@ -160,6 +160,9 @@ public sealed partial class MainForm
     }
     catch (Exception error)
     {
+      if (this.serialPort != null)
+        this.serialPort.Close();
+      this.isConnected = false;
       this.Report(worker, ResourceStrings.ErrorPrefix + error.Message, null);
       return false;
     }

@@ -40,6 +40,8 @@ internal sealed class IdHandle
 
     public static bool operator ==(IdHandle item1, IdHandle item2)
     {
+        if ((object) item1 == null || (object) item2 == null)
+            return (object) item1 == (object) item2;
         return item1.MatchesId(item2);
     }
 
