@@ -83,7 +83,7 @@ public sealed partial class SettingsForm2
         components = new Container();
         tableLayoutPanel = new TableLayoutPanel();
         okButton = new Button();
-        numericUpDown1 = new JALBETIX.Windows.Forms.ExNumericUpDown();
+        numericUpDown1 = new NumericUpDown();
         Label[] labels = { label1 = new Label(), label2 = new Label(), label3 = new Label(), label4 = new Label(), label5 = new Label(),
             label6 = new Label(), label7 = new Label(), label8 = new Label(), label9 = new Label(), label10 = new Label() };
         ComboBox[] combos = { comboBox1 = new ComboBox(), comboBox2 = new ComboBox(), comboBox3 = new ComboBox(), comboBox4 = new ComboBox(),

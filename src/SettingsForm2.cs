@@ -21,7 +21,7 @@ public sealed partial class SettingsForm2 : Form
     ComboBox comboBox4;
     ComboBox comboBox5;
     Label label5;
-    JALBETIX.Windows.Forms.ExNumericUpDown numericUpDown1;
+    NumericUpDown numericUpDown1;
     Label label6;
     Label label7;
     ComboBox comboBox6;

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using JALBETIX.Windows.Forms;
 using Xunit;
 
 public class SettingsFormTests
@@ -16,7 +15,7 @@ public class SettingsFormTests
             form.Show();
             FormDriver.Field<ComboBox>(form, "comboBox1").SelectedItem = "COM4";
             FormDriver.Field<ComboBox>(form, "comboBox7").SelectedItem = "64";
-            FormDriver.Field<ExNumericUpDown>(form, "numericUpDown1").Value = 2500;
+            FormDriver.Field<NumericUpDown>(form, "numericUpDown1").Value = 2500;
             FormDriver.Click(form, "okButton");
             Assert.Equal(DialogResult.OK, form.DialogResult);
         }

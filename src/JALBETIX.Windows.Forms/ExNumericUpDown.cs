@@ -1,8 +1,0 @@
-using System.Windows.Forms;
-
-namespace JALBETIX.Windows.Forms
-{
-    public class ExNumericUpDown : NumericUpDown
-    {
-    }
-}
