@@ -40,17 +40,17 @@ public sealed partial class SettingsForm2
         DialogResult = DialogResult.OK;
     }
 
-    void OnEvent1Body(object sender, EventArgs e)
+    void SettingsForm2_LoadBody(object sender, EventArgs e)
     {
         LoadSettings();
     }
 
-    void OnEventBody(object sender, EventArgs e)
+    void ComboBox_SelectedIndexChangedBody(object sender, EventArgs e)
     {
         UpdateState();
     }
 
-    void OnEvent11Body(object sender, EventArgs e)
+    void OkButton_ClickBody(object sender, EventArgs e)
     {
         ApplySettings();
     }
@@ -88,7 +88,9 @@ public sealed partial class SettingsForm2
             label6 = new Label(), label7 = new Label(), label8 = new Label(), label9 = new Label(), label10 = new Label() };
         ComboBox[] combos = { comboBox1 = new ComboBox(), comboBox2 = new ComboBox(), comboBox3 = new ComboBox(), comboBox4 = new ComboBox(),
             comboBox5 = new ComboBox(), comboBox6 = new ComboBox(), comboBox7 = new ComboBox(), comboBox8 = new ComboBox(), comboBox9 = new ComboBox() };
-        EventHandler[] changes = { OnEvent2, OnEvent3, OnEvent4, OnEvent5, OnEvent6, OnEvent7, OnEvent8, OnEvent9, OnEvent10 };
+        EventHandler[] changes = { ComboBox1_SelectedIndexChanged, ComboBox2_SelectedIndexChanged, ComboBox3_SelectedIndexChanged,
+            ComboBox4_SelectedIndexChanged, ComboBox5_SelectedIndexChanged, ComboBox6_SelectedIndexChanged,
+            ComboBox7_SelectedIndexChanged, ComboBox8_SelectedIndexChanged, ComboBox9_SelectedIndexChanged };
         numericUpDown1.Minimum = 100;
         numericUpDown1.Maximum = 60000;
         tableLayoutPanel.Dock = DockStyle.Fill;
@@ -110,7 +112,7 @@ public sealed partial class SettingsForm2
             tableLayoutPanel.Controls.Add(controls[row], 1, row);
         }
         okButton.Text = ResourceRegistry.GetEntryByName("OK").GetText();
-        okButton.Click += OnEvent11;
+        okButton.Click += OkButton_Click;
         tableLayoutPanel.Controls.Add(okButton, 1, labels.Length);
         Text = ResourceRegistry.GetEntryByName("Settings").GetText();
         FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -119,7 +121,7 @@ public sealed partial class SettingsForm2
         StartPosition = FormStartPosition.CenterParent;
         ClientSize = new Size(360, 340);
         Controls.Add(tableLayoutPanel);
-        Load += OnEvent1;
+        Load += SettingsForm2_Load;
         _text = HostBridge.SettingsPath;
     }
 }

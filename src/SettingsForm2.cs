@@ -53,7 +53,7 @@ public sealed partial class SettingsForm2 : Form
         dispatcher.Execute(stream, "qg=HcNK'![", arguments);
     }
 
-    void OnEvent1(object sender, EventArgs e)
+    void SettingsForm2_Load(object sender, EventArgs e)
     {
         object[] arguments = new object[] { this, sender, e };
         CallDispatcher dispatcher = ResourceProvider.GetEngine();
@@ -61,7 +61,7 @@ public sealed partial class SettingsForm2 : Form
         dispatcher.Execute(stream, "@]>BKNK'![", arguments);
     }
 
-    void OnEvent2(object sender, EventArgs e)
+    void ComboBox1_SelectedIndexChanged(object sender, EventArgs e)
     {
         object[] arguments = new object[] { this, sender, e };
         CallDispatcher dispatcher = ResourceProvider.GetEngine();
@@ -69,7 +69,7 @@ public sealed partial class SettingsForm2 : Form
         dispatcher.Execute(stream, "bG^G^NK'![", arguments);
     }
 
-    void OnEvent3(object sender, EventArgs e)
+    void ComboBox2_SelectedIndexChanged(object sender, EventArgs e)
     {
         object[] arguments = new object[] { this, sender, e };
         CallDispatcher dispatcher = ResourceProvider.GetEngine();
@@ -77,7 +77,7 @@ public sealed partial class SettingsForm2 : Form
         dispatcher.Execute(stream, "#,mQCNK'![", arguments);
     }
 
-    void OnEvent4(object sender, EventArgs e)
+    void ComboBox3_SelectedIndexChanged(object sender, EventArgs e)
     {
         object[] arguments = new object[] { this, sender, e };
         CallDispatcher dispatcher = ResourceProvider.GetEngine();
@@ -85,7 +85,7 @@ public sealed partial class SettingsForm2 : Form
         dispatcher.Execute(stream, "CT*8SNK'![", arguments);
     }
 
-    void OnEvent5(object sender, EventArgs e)
+    void ComboBox4_SelectedIndexChanged(object sender, EventArgs e)
     {
         object[] arguments = new object[] { this, sender, e };
         CallDispatcher dispatcher = ResourceProvider.GetEngine();
@@ -93,7 +93,7 @@ public sealed partial class SettingsForm2 : Form
         dispatcher.Execute(stream, "lDor+NK'![", arguments);
     }
 
-    void OnEvent6(object sender, EventArgs e)
+    void ComboBox5_SelectedIndexChanged(object sender, EventArgs e)
     {
         object[] arguments = new object[] { this, sender, e };
         CallDispatcher dispatcher = ResourceProvider.GetEngine();
@@ -101,7 +101,7 @@ public sealed partial class SettingsForm2 : Form
         dispatcher.Execute(stream, "CTEJVNK'![", arguments);
     }
 
-    void OnEvent7(object sender, EventArgs e)
+    void ComboBox6_SelectedIndexChanged(object sender, EventArgs e)
     {
         object[] arguments = new object[] { this, sender, e };
         CallDispatcher dispatcher = ResourceProvider.GetEngine();
@@ -109,7 +109,7 @@ public sealed partial class SettingsForm2 : Form
         dispatcher.Execute(stream, "^8d3SNK'![", arguments);
     }
 
-    void OnEvent8(object sender, EventArgs e)
+    void ComboBox7_SelectedIndexChanged(object sender, EventArgs e)
     {
         object[] arguments = new object[] { this, sender, e };
         CallDispatcher dispatcher = ResourceProvider.GetEngine();
@@ -117,7 +117,7 @@ public sealed partial class SettingsForm2 : Form
         dispatcher.Execute(stream, "or=%5NK'![", arguments);
     }
 
-    void OnEvent9(object sender, EventArgs e)
+    void ComboBox8_SelectedIndexChanged(object sender, EventArgs e)
     {
         object[] arguments = new object[] { this, sender, e };
         CallDispatcher dispatcher = ResourceProvider.GetEngine();
@@ -125,7 +125,7 @@ public sealed partial class SettingsForm2 : Form
         dispatcher.Execute(stream, "9ra57NK'![", arguments);
     }
 
-    void OnEvent10(object sender, EventArgs e)
+    void ComboBox9_SelectedIndexChanged(object sender, EventArgs e)
     {
         object[] arguments = new object[] { this, sender, e };
         CallDispatcher dispatcher = ResourceProvider.GetEngine();
@@ -133,7 +133,7 @@ public sealed partial class SettingsForm2 : Form
         dispatcher.Execute(stream, "Kr'fjNK'![", arguments);
     }
 
-    void OnEvent11(object sender, EventArgs e)
+    void OkButton_Click(object sender, EventArgs e)
     {
         object[] arguments = new object[] { this, sender, e };
         CallDispatcher dispatcher = ResourceProvider.GetEngine();
