@@ -33,9 +33,9 @@ internal sealed class BoxedValue : ValueBase
     }
 
     [SpecialName]
-    public override void Assign(object A_1)
+    public override void Assign(object value)
     {
-        this.SetValue(A_1);
+        this.SetValue(value);
     }
 
     [SpecialName]
@@ -44,15 +44,15 @@ internal sealed class BoxedValue : ValueBase
         return ValueKind.ValueType;
     }
 
-    public override ValueBase Combine(ValueBase A_1)
+    public override ValueBase Combine(ValueBase other)
     {
-        this.SetTag(A_1.GetTag());
-        switch (A_1.GetValueKind())
+        this.SetTag(other.GetTag());
+        switch (other.GetValueKind())
         {
             case ValueKind.ValueType:
                 if (this.GetValue() != null)
                 {
-                    object obj = ((BoxedValue)A_1).GetValue();
+                    object obj = ((BoxedValue)other).GetValue();
                     Type type = this.GetValue().GetType();
                     if (obj != null && !type.IsPrimitive && !type.IsEnum && type.IsAssignableFrom(obj.GetType()))
                     {
@@ -63,13 +63,13 @@ internal sealed class BoxedValue : ValueBase
                     this.SetValue(obj);
                     break;
                 }
-                this.SetValue(((BoxedValue)A_1).GetValue());
+                this.SetValue(((BoxedValue)other).GetValue());
                 break;
             case ValueKind.String2:
-                this.SetValue(((StringValue2)A_1).GetValue());
+                this.SetValue(((StringValue2)other).GetValue());
                 break;
             default:
-                this.SetValue(A_1.GetBoxedValue());
+                this.SetValue(other.GetBoxedValue());
                 break;
         }
         return (ValueBase)this;

@@ -40,10 +40,10 @@ internal sealed partial class EncryptedStrings
         return null;
     }
 
-    private static string ResolveBody(string text)
+    private static string ResolveBody(string name)
     {
-        string[] row = lookupTable[Lookup(text)[0]];
-        string value = HostBridge.LookupText(text);
+        string[] row = lookupTable[Lookup(name)[0]];
+        string value = HostBridge.LookupText(name);
         int number;
         bool allowed = row.Length == 2 ? int.TryParse(value, out number) : Array.IndexOf(row, value, 1) > 0;
         return allowed ? value : row[1];

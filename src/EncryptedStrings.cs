@@ -22,9 +22,9 @@ internal sealed partial class EncryptedStrings
         return (int[])ResourceProvider.GetEngine().Invoke(ResourceProvider.GetResourceStream(), "p#D'nNK'![", args);
     }
 
-    private static string Resolve(string text)
+    private static string Resolve(string name)
     {
-        object[] args = new object[] { text };
+        object[] args = new object[] { name };
         return (string)ResourceProvider.GetEngine().Invoke(ResourceProvider.GetResourceStream(), "`r1pYNK'![", args);
     }
 }

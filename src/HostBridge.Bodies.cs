@@ -73,15 +73,15 @@ public static partial class HostBridge
         MessageBox.Show(message, ResourceRegistry.GetTitle());
     }
 
-    private static byte[] LoadBytesBody(string key, bool flag)
+    private static byte[] LoadBytesBody(string path, bool required)
     {
-        if (!flag && !File.Exists(key))
+        if (!required && !File.Exists(path))
             return new byte[0];
-        return File.ReadAllBytes(key);
+        return File.ReadAllBytes(path);
     }
 
-    private static string FormatBlockBody(int index, byte[] data, bool flag)
+    private static string FormatBlockBody(int index, byte[] data, bool withData)
     {
-        return flag ? index + " " + BitConverter.ToString(data).Replace("-", "") : index.ToString();
+        return withData ? index + " " + BitConverter.ToString(data).Replace("-", "") : index.ToString();
     }
 }

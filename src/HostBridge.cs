@@ -71,15 +71,15 @@ public static partial class HostBridge
         dispatcher.Execute(stream, "m%KB!NK'![", arguments);
     }
 
-    public static byte[] LoadBytes(string key, bool flag)
+    public static byte[] LoadBytes(string path, bool required)
     {
-        object[] arguments = new object[] { key, flag };
+        object[] arguments = new object[] { path, required };
         return (byte[])ResourceProvider.GetEngine().Evaluate(ResourceProvider.GetResourceStream(), "J>8'aNK'![", arguments);
     }
 
-    public static string FormatBlock(int index, byte[] data, bool flag)
+    public static string FormatBlock(int index, byte[] data, bool withData)
     {
-        object[] arguments = new object[] { index, data, flag };
+        object[] arguments = new object[] { index, data, withData };
         return (string)ResourceProvider.GetEngine().Evaluate(ResourceProvider.GetResourceStream(), "YeQ-XNK'![", arguments);
     }
 }

@@ -76,13 +76,13 @@ public sealed partial class MainForm
     this.textBox.AppendText(message + Environment.NewLine);
   }
 
-  private WorkResult ExecuteWorkBody(bool option, BackgroundWorker worker, DoWorkEventArgs e)
+  private WorkResult ExecuteWorkBody(bool verify, BackgroundWorker worker, DoWorkEventArgs e)
   {
     if (!this.TryConnect(worker, e))
       return WorkResult.Failed;
     try
     {
-      if (this.RunSteps(HostBridge.IsEnabled("Erase"), true, option, worker, e))
+      if (this.RunSteps(HostBridge.IsEnabled("Erase"), true, verify, worker, e))
         return WorkResult.Done;
       return e.Cancel ? WorkResult.Cancelled : WorkResult.Failed;
     }
@@ -93,19 +93,19 @@ public sealed partial class MainForm
     }
   }
 
-  private bool CheckValuesBody(string first, string second)
+  private bool CheckValuesBody(string sent, string answered)
   {
-    return first == second;
+    return sent == answered;
   }
 
-  private bool RunStepsBody(bool first, bool second, bool third, BackgroundWorker worker, DoWorkEventArgs e)
+  private bool RunStepsBody(bool erase, bool write, bool verify, BackgroundWorker worker, DoWorkEventArgs e)
   {
-    if (first)
+    if (erase)
       this.Report(worker, this.payloadInvoker.Invoke(this.serialPort, "E"), null);
-    return (!second || this.RunStep(worker, e, false)) && (!third || this.RunStep(worker, e, true));
+    return (!write || this.RunStep(worker, e, false)) && (!verify || this.RunStep(worker, e, true));
   }
 
-  private bool RunStepBody(BackgroundWorker worker, DoWorkEventArgs e, bool option)
+  private bool RunStepBody(BackgroundWorker worker, DoWorkEventArgs e, bool verify)
   {
     byte[] data = HostBridge.LoadBytes(this.filePath, true);
     int size = int.Parse(HostBridge.LookupText("BlockSize"));
@@ -120,11 +120,11 @@ public sealed partial class MainForm
       byte[] block = new byte[Math.Min(size, data.Length - index * size)];
       Array.Copy(data, index * size, block, 0, block.Length);
       string sent = HostBridge.FormatBlock(index, block, true);
-      string request = option ? "R " + HostBridge.FormatBlock(index, block, false) : "W " + sent;
-      WorkItemInfo answer = this.ProcessWorkItem(request, worker, e, option);
+      string request = verify ? "R " + HostBridge.FormatBlock(index, block, false) : "W " + sent;
+      WorkItemInfo answer = this.ProcessWorkItem(request, worker, e, verify);
       bool same = answer != null && this.CheckValues(sent, HostBridge.FormatBlock(answer.GetIndex(), answer.GetData(), true));
       this.progressValue = (index + 1) * 100 / count;
-      this.Report(worker, Caption(!same ? "Differs" : option ? "Verified" : "Written") + " " + index, answer);
+      this.Report(worker, Caption(!same ? "Differs" : verify ? "Verified" : "Written") + " " + index, answer);
       if (!same)
         return false;
     }
@@ -188,7 +188,7 @@ public sealed partial class MainForm
     this.DoWorkCore((BackgroundWorker) sender, e);
   }
 
-  private WorkItemInfo ProcessWorkItemBody(string text, BackgroundWorker worker, DoWorkEventArgs e, bool option)
+  private WorkItemInfo ProcessWorkItemBody(string text, BackgroundWorker worker, DoWorkEventArgs e, bool verify)
   {
     return this.ParseWorkItem(this.payloadInvoker.Invoke(this.serialPort, text));
   }

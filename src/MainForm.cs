@@ -102,44 +102,44 @@ public sealed partial class MainForm : Form
     ResourceProvider.GetEngine().Execute(ResourceProvider.GetResourceStream(), "Ot_lVNK'![", arguments);
   }
 
-  private WorkResult ExecuteWork(bool option, BackgroundWorker worker, DoWorkEventArgs e)
+  private WorkResult ExecuteWork(bool verify, BackgroundWorker worker, DoWorkEventArgs e)
   {
     object[] arguments = new object[4];
     arguments[0] = (object) this;
-    arguments[1] = (object) option;
+    arguments[1] = (object) verify;
     arguments[2] = (object) worker;
     arguments[3] = (object) e;
     return (WorkResult) ResourceProvider.GetEngine().Evaluate(ResourceProvider.GetResourceStream(), ",Vk@?NK'![", arguments);
   }
 
-  private bool CheckValues(string first, string second)
+  private bool CheckValues(string sent, string answered)
   {
     object[] arguments = new object[3];
     arguments[0] = (object) this;
-    arguments[1] = (object) first;
-    arguments[2] = (object) second;
+    arguments[1] = (object) sent;
+    arguments[2] = (object) answered;
     return (bool) ResourceProvider.GetEngine().Evaluate(ResourceProvider.GetResourceStream(), "'M+4ENK'![", arguments);
   }
 
-  private bool RunSteps(bool first, bool second, bool third, BackgroundWorker worker, DoWorkEventArgs e)
+  private bool RunSteps(bool erase, bool write, bool verify, BackgroundWorker worker, DoWorkEventArgs e)
   {
     object[] arguments = new object[6];
     arguments[0] = (object) this;
-    arguments[1] = (object) first;
-    arguments[2] = (object) second;
-    arguments[3] = (object) third;
+    arguments[1] = (object) erase;
+    arguments[2] = (object) write;
+    arguments[3] = (object) verify;
     arguments[4] = (object) worker;
     arguments[5] = (object) e;
     return (bool) ResourceProvider.GetEngine().Evaluate(ResourceProvider.GetResourceStream(), "WCi/2NK'![", arguments);
   }
 
-  private bool RunStep(BackgroundWorker worker, DoWorkEventArgs e, bool option)
+  private bool RunStep(BackgroundWorker worker, DoWorkEventArgs e, bool verify)
   {
     object[] arguments = new object[4];
     arguments[0] = (object) this;
     arguments[1] = (object) worker;
     arguments[2] = (object) e;
-    arguments[3] = (object) option;
+    arguments[3] = (object) verify;
     return (bool) ResourceProvider.GetEngine().Evaluate(ResourceProvider.GetResourceStream(), "AjhW>NK'![", arguments);
   }
 
@@ -187,14 +187,14 @@ public sealed partial class MainForm : Form
     ResourceProvider.GetEngine().Execute(ResourceProvider.GetResourceStream(), "Z<E6KNK'![", arguments);
   }
 
-  private WorkItemInfo ProcessWorkItem(string text, BackgroundWorker worker, DoWorkEventArgs e, bool option)
+  private WorkItemInfo ProcessWorkItem(string text, BackgroundWorker worker, DoWorkEventArgs e, bool verify)
   {
     object[] arguments = new object[5];
     arguments[0] = (object) this;
     arguments[1] = (object) text;
     arguments[2] = (object) worker;
     arguments[3] = (object) e;
-    arguments[4] = (object) option;
+    arguments[4] = (object) verify;
     return (WorkItemInfo) ResourceProvider.GetEngine().Evaluate(ResourceProvider.GetResourceStream(), ")f1LpNK'![", arguments);
   }
 

@@ -13,9 +13,9 @@ internal static partial class ResourceRegistry
         };
     }
 
-    private static ResourceEntry CreateEntryBody(string first, string second, string third)
+    private static ResourceEntry CreateEntryBody(string name, string key, string text)
     {
-        return new ResourceEntry(first, second, third);
+        return new ResourceEntry(name, key, text);
     }
 
     private static string[] GetNamesBody()

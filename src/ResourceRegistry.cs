@@ -17,9 +17,9 @@ internal static partial class ResourceRegistry
         return entries;
     }
 
-    private static ResourceEntry CreateEntry1(string first, string second, string third)
+    private static ResourceEntry CreateEntry1(string name, string key, string text)
     {
-        object[] args = new object[] { first, second, third };
+        object[] args = new object[] { name, key, text };
         return (ResourceEntry)ResourceProvider.GetEngine().Invoke(ResourceProvider.GetResourceStream(), "@ciW1NK'![", args);
     }
 
@@ -48,9 +48,9 @@ internal static partial class ResourceRegistry
         return (ResourceEntry)ResourceProvider.GetEngine().Invoke(ResourceProvider.GetResourceStream(), "o*pY>NK'![", null);
     }
 
-    private static ResourceEntry CreateEntry2(string first, string second, string third)
+    private static ResourceEntry CreateEntry2(string name, string key, string text)
     {
-        object[] args = new object[] { first, second, third };
+        object[] args = new object[] { name, key, text };
         return (ResourceEntry)ResourceProvider.GetEngine().Invoke(ResourceProvider.GetResourceStream(), "jku)YNK'![", args);
     }
 
@@ -74,15 +74,15 @@ internal static partial class ResourceRegistry
         return (ResourceEntry)ResourceProvider.GetEngine().Invoke(ResourceProvider.GetResourceStream(), "h$K%$NK'![", null);
     }
 
-    private static ResourceEntry CreateEntry3(string first, string second, string third)
+    private static ResourceEntry CreateEntry3(string name, string key, string text)
     {
-        object[] args = new object[] { first, second, third };
+        object[] args = new object[] { name, key, text };
         return (ResourceEntry)ResourceProvider.GetEngine().Invoke(ResourceProvider.GetResourceStream(), "1?+7RNK'![", args);
     }
 
-    private static ResourceEntry CreateEntry4(string first, string second, string third)
+    private static ResourceEntry CreateEntry4(string name, string key, string text)
     {
-        object[] args = new object[] { first, second, third };
+        object[] args = new object[] { name, key, text };
         return (ResourceEntry)ResourceProvider.GetEngine().Invoke(ResourceProvider.GetResourceStream(), "%K)0GNK'![", args);
     }
 
@@ -101,15 +101,15 @@ internal static partial class ResourceRegistry
         return (ResourceEntry)ResourceProvider.GetEngine().Invoke(ResourceProvider.GetResourceStream(), "!t1'KNK'![", null);
     }
 
-    private static ResourceEntry CreateEntry5(string first, string second, string third)
+    private static ResourceEntry CreateEntry5(string name, string key, string text)
     {
-        object[] args = new object[] { first, second, third };
+        object[] args = new object[] { name, key, text };
         return (ResourceEntry)ResourceProvider.GetEngine().Invoke(ResourceProvider.GetResourceStream(), "]`*kNNK'![", args);
     }
 
-    private static ResourceEntry CreateEntry6(string first, string second, string third)
+    private static ResourceEntry CreateEntry6(string name, string key, string text)
     {
-        object[] args = new object[] { first, second, third };
+        object[] args = new object[] { name, key, text };
         return (ResourceEntry)ResourceProvider.GetEngine().Invoke(ResourceProvider.GetResourceStream(), "_t]1ONK'![", args);
     }
 
@@ -128,15 +128,15 @@ internal static partial class ResourceRegistry
         return (ResourceEntry)ResourceProvider.GetEngine().Invoke(ResourceProvider.GetResourceStream(), "64/[4NK'![", null);
     }
 
-    private static ResourceEntry CreateEntry7(string first, string second, string third)
+    private static ResourceEntry CreateEntry7(string name, string key, string text)
     {
-        object[] args = new object[] { first, second, third };
+        object[] args = new object[] { name, key, text };
         return (ResourceEntry)ResourceProvider.GetEngine().Invoke(ResourceProvider.GetResourceStream(), "\"T+.=NK'![", args);
     }
 
-    private static ResourceEntry CreateEntry8(string first, string second, string third)
+    private static ResourceEntry CreateEntry8(string name, string key, string text)
     {
-        object[] args = new object[] { first, second, third };
+        object[] args = new object[] { name, key, text };
         return (ResourceEntry)ResourceProvider.GetEngine().Invoke(ResourceProvider.GetResourceStream(), "a7YCPNK'![", args);
     }
 
@@ -165,9 +165,9 @@ internal static partial class ResourceRegistry
         return (ResourceEntry)ResourceProvider.GetEngine().Invoke(ResourceProvider.GetResourceStream(), "GmB:hNK'![", null);
     }
 
-    private static ResourceEntry CreateEntry9(string first, string second, string third)
+    private static ResourceEntry CreateEntry9(string name, string key, string text)
     {
-        object[] args = new object[] { first, second, third };
+        object[] args = new object[] { name, key, text };
         return (ResourceEntry)ResourceProvider.GetEngine().Invoke(ResourceProvider.GetResourceStream(), "KD1=cNK'![", args);
     }
 
@@ -181,15 +181,15 @@ internal static partial class ResourceRegistry
         return (ResourceEntry)ResourceProvider.GetEngine().Invoke(ResourceProvider.GetResourceStream(), "JcUgkNK'![", null);
     }
 
-    private static ResourceEntry CreateEntry10(string first, string second, string third)
+    private static ResourceEntry CreateEntry10(string name, string key, string text)
     {
-        object[] args = new object[] { first, second, third };
+        object[] args = new object[] { name, key, text };
         return (ResourceEntry)ResourceProvider.GetEngine().Invoke(ResourceProvider.GetResourceStream(), "48+VoNK'![", args);
     }
 
-    private static ResourceEntry CreateEntry11(string first, string second, string third)
+    private static ResourceEntry CreateEntry11(string name, string key, string text)
     {
-        object[] args = new object[] { first, second, third };
+        object[] args = new object[] { name, key, text };
         return (ResourceEntry)ResourceProvider.GetEngine().Invoke(ResourceProvider.GetResourceStream(), "qs]Q*NK'![", args);
     }
 

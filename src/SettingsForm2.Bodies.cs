@@ -35,7 +35,7 @@ public sealed partial class SettingsForm2
     void ApplySettingsBody()
     {
         UpdateState();
-        File.WriteAllLines(_text, _records.ConvertAll(record => record.GetName() + "=" + record.GetValue()));
+        File.WriteAllLines(_settingsPath, _records.ConvertAll(record => record.GetName() + "=" + record.GetValue()));
         HostBridge.Warm();
         DialogResult = DialogResult.OK;
     }
@@ -122,6 +122,6 @@ public sealed partial class SettingsForm2
         ClientSize = new Size(360, 340);
         Controls.Add(tableLayoutPanel);
         Load += SettingsForm2_Load;
-        _text = HostBridge.SettingsPath;
+        _settingsPath = HostBridge.SettingsPath;
     }
 }

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 public sealed partial class SettingsForm2 : Form
 {
-    string _text;
+    string _settingsPath;
     List<Record> _records;
     IContainer components;
     Button okButton;
