@@ -124,15 +124,14 @@ internal static partial class EmbeddedStrings
                     EmbeddedStrings.fixedKeyLength = (short) (EmbeddedStrings.reader.ReadInt16() ^ (short) (-~-~~-(-~~(348068899 - key1 ^ key2))));
                 else
                     EmbeddedStrings.sharedKey = EmbeddedStrings.reader.ReadBytes((int) keyLength);
-                Assembly assembly = executingAssembly;
                 AssemblyName assemblyName;
                 try
                 {
-                    assemblyName = assembly.GetName();
+                    assemblyName = executingAssembly.GetName();
                 }
                 catch
                 {
-                    assemblyName = new AssemblyName(assembly.FullName);
+                    assemblyName = new AssemblyName(executingAssembly.FullName);
                 }
                 EmbeddedStrings.publicKeyToken = assemblyName.GetPublicKeyToken();
                 if (EmbeddedStrings.publicKeyToken != null && EmbeddedStrings.publicKeyToken.Length == 0)
@@ -188,10 +187,10 @@ internal static partial class EmbeddedStrings
             int position = id ^ (key1 ^ 1910871149 ^ key2) ^ key;
             position ^= 1455099789 + key1 + key2;
             EmbeddedStrings.reader.GetStream().Position = (long) position;
-            byte[] numArray;
+            byte[] entryKey;
             if (EmbeddedStrings.sharedKey != null)
             {
-                numArray = EmbeddedStrings.sharedKey;
+                entryKey = EmbeddedStrings.sharedKey;
             }
             else
             {
@@ -202,13 +201,13 @@ internal static partial class EmbeddedStrings
                     entryKeyLength = EmbeddedStrings.fixedKeyLength;
                 if (entryKeyLength == (short) 0)
                 {
-                    numArray = (byte[]) null;
+                    entryKey = null;
                 }
                 else
                 {
-                    numArray = EmbeddedStrings.reader.ReadBytes((int) entryKeyLength);
-                    for (int index = 0; index != numArray.Length; ++index)
-                        numArray[index] ^= (byte) (EmbeddedStrings.streamKey >> ((index & 3) << 3));
+                    entryKey = EmbeddedStrings.reader.ReadBytes(entryKeyLength);
+                    for (int index = 0; index != entryKey.Length; ++index)
+                        entryKey[index] ^= (byte) (EmbeddedStrings.streamKey >> ((index & 3) << 3));
                 }
             }
             int length = EmbeddedStrings.reader.ReadInt32() ^ position ^ -~~-~-~-~(key1 ^ 84508035 ^ key2) ^ key;
@@ -226,12 +225,11 @@ internal static partial class EmbeddedStrings
             bool noIntern = (length & key1 + -1195660839 + key2) != 0;
             bool compressed = (length & (key1 ^ 2000881959 ^ key2)) != 0;
             length &= -683387354 - key1 - key2;
-            byte[] numArray2 = numArray;
-            byte[] numArray1 = EmbeddedStrings.reader.ReadBytes(length);
-            byte salt = numArray2[1];
-            int count = numArray1.Length;
+            byte[] data = EmbeddedStrings.reader.ReadBytes(length);
+            byte salt = entryKey[1];
+            int count = data.Length;
             byte last = (byte) (count + 11 ^ 7 + salt);
-            uint rng = (numArray2[0] | (uint) numArray2[2] << 8) + ((uint) last << 3);
+            uint rng = (entryKey[0] | (uint) entryKey[2] << 8) + ((uint) last << 3);
             ushort bits = (ushort) 0;
             for (int index = 0; index < count; ++index)
             {
@@ -242,18 +240,17 @@ internal static partial class EmbeddedStrings
                 }
                 byte mask = (byte) bits;
                 bits >>= 8;
-                byte cipher = numArray1[index];
-                numArray1[index] = (byte) (salt ^ cipher ^ last + 3 ^ mask);
+                byte cipher = data[index];
+                data[index] = (byte) (salt ^ cipher ^ last + 3 ^ mask);
                 last = cipher;
             }
-            byte[] numArray3 = numArray1;
             if (!(EmbeddedStrings.publicKeyToken == null) != !(EmbeddedStrings.state == -950214995 - key1 - key2))
             {
                 for (int index = 0; index < length; ++index)
                 {
                     byte tokenByte = EmbeddedStrings.publicKeyToken[index & 7];
                     tokenByte = (byte) (tokenByte << 3 | tokenByte >> 5);
-                    numArray3[index] = (byte) (numArray3[index] ^ tokenByte);
+                    data[index] = (byte) (data[index] ^ tokenByte);
                 }
             }
             int marker = EmbeddedStrings.state - 12;
@@ -262,21 +259,21 @@ internal static partial class EmbeddedStrings
             if (!compressed)
             {
                 outputLength = length;
-                buffer = numArray3;
+                buffer = data;
             }
             else
             {
-                outputLength = numArray3[2] | numArray3[0] << 16 | numArray3[3] << 8 | numArray3[1] << 24;
+                outputLength = data[2] | data[0] << 16 | data[3] << 8 | data[1] << 24;
                 buffer = new byte[outputLength];
-                EmbeddedStrings.Decompress(numArray3, 4, buffer);
+                EmbeddedStrings.Decompress(data, 4, buffer);
             }
             string str;
             if (isAscii && marker == (key1 ^ 928743773 ^ key2))
             {
-                char[] chArray = new char[outputLength];
+                char[] chars = new char[outputLength];
                 for (int index = 0; index < outputLength; ++index)
-                    chArray[index] = (char) buffer[index];
-                str = new string(chArray);
+                    chars[index] = (char) buffer[index];
+                str = new string(chars);
             }
             else
                 str = Encoding.Unicode.GetString(buffer, 0, buffer.Length);
@@ -338,10 +335,10 @@ internal static partial class EmbeddedStrings
             this.entries = new StringCache.CacheEntry[16];
         }
 
-        public StringCache(int num)
+        public StringCache(int expected)
         {
             int capacity = 16;
-            for (num <<= 1; capacity < num && capacity > 0; capacity <<= 1)
+            for (expected <<= 1; capacity < expected && capacity > 0; capacity <<= 1)
                 ;
             if (capacity < 0)
                 capacity = 16;
@@ -355,47 +352,47 @@ internal static partial class EmbeddedStrings
 
         private void Grow()
         {
-            StringCache.CacheEntry[] dqArray = this.entries;
-            int length1 = dqArray.Length;
-            int length2 = length1 * 2;
-            if (length2 <= 0)
+            StringCache.CacheEntry[] slots = this.entries;
+            int oldLength = slots.Length;
+            int newLength = oldLength * 2;
+            if (newLength <= 0)
                 return;
-            StringCache.CacheEntry[] objArray = new StringCache.CacheEntry[length2];
-            int num1 = 0;
-            for (int index1 = 0; index1 < length1; ++index1)
+            StringCache.CacheEntry[] grown = new StringCache.CacheEntry[newLength];
+            int used = 0;
+            for (int from = 0; from < oldLength; ++from)
             {
-                if (dqArray[index1].Value != null)
+                if (slots[from].Value != null)
                 {
-                    int num2 = dqArray[index1].Hash;
-                    int index2 = num2 & length2 - 1;
-                    while (objArray[index2].Value != null)
+                    int hash = slots[from].Hash;
+                    int to = hash & newLength - 1;
+                    while (grown[to].Value != null)
                     {
-                        if (++index2 >= length2)
-                            index2 = 0;
+                        if (++to >= newLength)
+                            to = 0;
                     }
-                    objArray[index2].Value = dqArray[index1].Value;
-                    objArray[index2].Hash = num2;
-                    ++num1;
+                    grown[to].Value = slots[from].Value;
+                    grown[to].Hash = hash;
+                    ++used;
                 }
             }
-            this.entries = objArray;
-            this.count = num1;
+            this.entries = grown;
+            this.count = used;
         }
 
         public string Find(int key)
         {
-            StringCache.CacheEntry[] dqArray = this.entries;
-            int length = dqArray.Length;
+            StringCache.CacheEntry[] slots = this.entries;
+            int length = slots.Length;
             int index = key & length - 1;
             string str = (string) null;
             while (true)
             {
-                if (dqArray[index].Hash == key)
+                if (slots[index].Hash == key)
                 {
-                    str = dqArray[index].Value;
+                    str = slots[index].Value;
                     break;
                 }
-                if (dqArray[index].Value == null)
+                if (slots[index].Value == null)
                     break;
                 if (++index >= length)
                     index = 0;
@@ -405,29 +402,29 @@ internal static partial class EmbeddedStrings
 
         public void Insert(int key, string value)
         {
-            StringCache.CacheEntry[] dqArray = this.entries;
-            int length = dqArray.Length;
-            int num = length >> 1;
-            int index1 = key & length - 1;
+            StringCache.CacheEntry[] slots = this.entries;
+            int length = slots.Length;
+            int limit = length >> 1;
+            int index = key & length - 1;
             while (true)
             {
-                int hash = dqArray[index1].Hash;
-                bool isEmpty = dqArray[index1].Value == null;
+                int hash = slots[index].Hash;
+                bool isEmpty = slots[index].Value == null;
                 if (hash == key || isEmpty)
                 {
-                    dqArray[index1].Value = value;
+                    slots[index].Value = value;
                     if (isEmpty)
                     {
-                        dqArray[index1].Hash = key;
+                        slots[index].Hash = key;
                         ++this.count;
-                        if (this.count > num)
+                        if (this.count > limit)
                             this.Grow();
                     }
                     return;
                 }
-                ++index1;
-                if (index1 >= length)
-                    index1 = 0;
+                ++index;
+                if (index >= length)
+                    index = 0;
             }
         }
 
@@ -473,25 +470,25 @@ internal static partial class EmbeddedStrings
 
         private void Fill(int bufferLength)
         {
-            int num1 = 0;
-            int num2 = 0;
+            int filled = 0;
+            int read = 0;
             if (bufferLength == 1)
             {
-                int num3 = this.stream.ReadByte();
-                if (num3 == -1)
+                int value = this.stream.ReadByte();
+                if (value == -1)
                     this.ThrowEndOfStream();
-                this.buffer[0] = (byte) num3;
+                this.buffer[0] = (byte) value;
             }
             else
             {
                 do
                 {
-                    num2 = this.stream.Read(this.buffer, num1, bufferLength - num1);
-                    if (num2 == 0)
+                    read = this.stream.Read(this.buffer, filled, bufferLength - filled);
+                    if (read == 0)
                         this.ThrowEndOfStream();
-                    num1 += num2;
+                    filled += read;
                 }
-                while (num1 < bufferLength);
+                while (filled < bufferLength);
             }
         }
 
@@ -509,20 +506,20 @@ internal static partial class EmbeddedStrings
             if (length < 0)
                 throw new ArgumentOutOfRangeException();
             byte[] buffer = new byte[length];
-            int num1 = 0;
+            int total = 0;
             do
             {
-                int num3 = this.stream.Read(buffer, num1, length);
-                if (num3 == 0)
+                int read = this.stream.Read(buffer, total, length);
+                if (read == 0)
                     break;
-                num1 += num3;
-                length -= num3;
+                total += read;
+                length -= read;
             }
             while (length > 0);
-            if (num1 != buffer.Length)
+            if (total != buffer.Length)
             {
-                byte[] dst = new byte[num1];
-                Buffer.BlockCopy((Array) buffer, 0, (Array) dst, 0, num1);
+                byte[] dst = new byte[total];
+                Buffer.BlockCopy(buffer, 0, dst, 0, total);
                 buffer = dst;
             }
             return buffer;
