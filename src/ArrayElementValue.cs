@@ -32,7 +32,7 @@ internal sealed class ArrayElementValue : EquatableBase
     this.SetArray(source.GetArray());
     this.SetIndex(source.GetIndex());
     this.SetReference(source.GetReference());
-    return (ValueBase) this;
+    return this;
   }
 
   public override ValueBase Clone()
@@ -42,11 +42,11 @@ internal sealed class ArrayElementValue : EquatableBase
     copy.SetIndex(this.index);
     copy.SetReference(this.GetReference());
     copy.SetTag(this.GetTag());
-    return (ValueBase) copy;
+    return copy;
   }
 
   public override bool EqualsValue(EquatableBase valueSource)
   {
-    return this.GetIndex() == ((ArrayElementValue) valueSource).GetIndex() && (object) this.GetArray() == (object) ((ArrayElementValue) valueSource).GetArray();
+    return this.GetIndex() == ((ArrayElementValue) valueSource).GetIndex() && this.GetArray() == ((ArrayElementValue) valueSource).GetArray();
   }
 }

@@ -72,13 +72,13 @@ internal sealed class BoxedValue : ValueBase
                 this.SetValue(other.GetBoxedValue());
                 break;
         }
-        return (ValueBase)this;
+        return this;
     }
 
     public override ValueBase Clone()
     {
         BoxedValue boxedValue = new BoxedValue(this.value);
         boxedValue.SetTag(this.GetTag());
-        return (ValueBase)boxedValue;
+        return boxedValue;
     }
 }

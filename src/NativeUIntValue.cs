@@ -14,11 +14,11 @@ internal sealed class NativeUIntValue : ValueBase
     NativeUIntValue copy = new NativeUIntValue();
     copy.SetValue(this.nativeValue);
     copy.SetTag(this.GetTag());
-    return (ValueBase) copy;
+    return copy;
   }
 
   [SpecialName]
-  public override object GetBoxedValue() { return (object) this.GetValue(); }
+  public override object GetBoxedValue() { return this.GetValue(); }
 
   [SpecialName]
   public override void Assign(object value) { this.SetValue((nuint) value); }
@@ -62,11 +62,11 @@ internal sealed class NativeUIntValue : ValueBase
         this.SetValue((nuint) ((StringValue2) valueSource).GetValue());
         break;
       case ValueKind.Boolean:
-        this.SetValue(new UIntPtr(Convert.ToUInt64((object) ((BooleanValue) valueSource).GetValue())));
+        this.SetValue(new UIntPtr(Convert.ToUInt64(((BooleanValue) valueSource).GetValue())));
         break;
       default:
         throw new ArgumentOutOfRangeException();
     }
-    return (ValueBase) this;
+    return this;
   }
 }

@@ -96,7 +96,7 @@ internal sealed class ShortValueBox : ValueBase
                 Value((short)((LongValue)other).GetValue());
                 break;
             case ValueKind.Boolean:
-                Value(Convert.ToInt16((object)((BooleanValue)other).GetValue()));
+                Value(Convert.ToInt16(((BooleanValue)other).GetValue()));
                 break;
             case ValueKind.DoubleSource:
                 Value((short)((DoubleSource)other).GetValue());

@@ -10,7 +10,7 @@ internal sealed class StringValue : ValueBase
   public void SetText(string value) { this.text = value; }
 
   [SpecialName]
-  public override object GetBoxedValue() { return (object) this.GetText(); }
+  public override object GetBoxedValue() { return this.GetText(); }
 
   [SpecialName]
   public override void Assign(object value) { this.SetText((string) value); }
@@ -32,7 +32,7 @@ internal sealed class StringValue : ValueBase
       default:
         throw new ArgumentOutOfRangeException();
     }
-    return (ValueBase) this;
+    return this;
   }
 
   public override ValueBase Clone()
@@ -40,6 +40,6 @@ internal sealed class StringValue : ValueBase
     StringValue copy = new StringValue();
     copy.SetText(this.text);
     copy.SetTag(this.GetTag());
-    return (ValueBase) copy;
+    return copy;
   }
 }
