@@ -19,7 +19,7 @@ internal sealed partial class EncryptedStrings
         };
     }
 
-    private static bool CheckFlagBody()
+    private static bool AreSettingsCompleteBody()
     {
         foreach (string[] row in lookupTable)
         {

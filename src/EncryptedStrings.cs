@@ -11,7 +11,7 @@ internal sealed partial class EncryptedStrings
         engine.Run(stream, "$K[;/NK'![", null);
     }
 
-    public static bool CheckFlag()
+    public static bool AreSettingsComplete()
     {
         return (bool)ResourceProvider.GetEngine().Invoke(ResourceProvider.GetResourceStream(), "o]D0pNK'![", null);
     }

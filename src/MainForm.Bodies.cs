@@ -53,7 +53,7 @@ public sealed partial class MainForm
   {
     if (this.isBusy)
       return;
-    if (!EncryptedStrings.CheckFlag())
+    if (!EncryptedStrings.AreSettingsComplete())
     {
       HostBridge.Notify(Caption("SettingsIncomplete"));
       return;

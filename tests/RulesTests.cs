@@ -9,13 +9,13 @@ public class RulesTests
     public void SettingsAreCompleteOnlyWhenEveryValueIsAllowed()
     {
         FormDriver.DropSettings();
-        Assert.False(EncryptedStrings.CheckFlag());
+        Assert.False(EncryptedStrings.AreSettingsComplete());
         FormDriver.SaveSettings("COM1", baudRate: "1234");
-        Assert.False(EncryptedStrings.CheckFlag());
+        Assert.False(EncryptedStrings.AreSettingsComplete());
         FormDriver.SaveSettings("COM1", timeout: "soon");
-        Assert.False(EncryptedStrings.CheckFlag());
+        Assert.False(EncryptedStrings.AreSettingsComplete());
         FormDriver.SaveSettings("COM1", timeout: "2500");
-        Assert.True(EncryptedStrings.CheckFlag());
+        Assert.True(EncryptedStrings.AreSettingsComplete());
     }
 
     [Fact]

@@ -23,7 +23,7 @@ public class SettingsFormTests
         Assert.Equal("64", HostBridge.LookupText("BlockSize"));
         Assert.Equal("2500", HostBridge.LookupText("Timeout"));
         Assert.Equal("9600", HostBridge.LookupText("BaudRate"));
-        Assert.True(EncryptedStrings.CheckFlag());
+        Assert.True(EncryptedStrings.AreSettingsComplete());
     }
 
     [Fact]
@@ -66,6 +66,6 @@ public class SettingsFormTests
             FormDriver.WaitUntilIdle(form);
             Assert.Contains("Connected to SA800", FormDriver.Log(form));
         }
-        Assert.True(EncryptedStrings.CheckFlag());
+        Assert.True(EncryptedStrings.AreSettingsComplete());
     }
 }
